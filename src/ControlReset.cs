@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ControlReset : MonoBehaviour {
+
+	void Start () {
+		if (GameObject.Find ("IORoot") != null) {
+		}
+	}
+
+}
