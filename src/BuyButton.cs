@@ -1,6 +1,5 @@
 using UnityEngine;
 using GoogleFu;
-using UnityEngine.UI;
 
 public class BuyButton : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using InControl;
 using UnityEngine;
-using UnityEngine.UI;
 using Com.LuisPedroFonseca.ProCamera2D;
 
 public class Ch_Joystick : MonoBehaviour

@@ -1,0 +1,62 @@
+// Working replacement for EZ Object Pools: a pool keeps inactive clones of a template and hands
+// out a free one, placed and activated, growing only when autoResize is set.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace EZObjectPools
+{
+	public class EZObjectPool : MonoBehaviour
+	{
+		public GameObject Template;
+		public int PoolSize;
+		public bool AutoResize;
+		/// <summary>Every clone this pool made, active or not.</summary>
+		public List<GameObject> ObjectList = new List<GameObject>();
+
+		/// <summary>Makes a new pool object named poolName. Clones are made now when
+		/// instantiateImmediate is set, else on demand; pools are not shared here.</summary>
+		public static EZObjectPool CreateObjectPool(GameObject template, string poolName, int size, bool autoResize, bool instantiateImmediate, bool shared)
+		{
+			EZObjectPool pool = new GameObject(poolName).AddComponent<EZObjectPool>();
+			pool.Template = template;
+			pool.PoolSize = size;
+			pool.AutoResize = autoResize;
+			if (instantiateImmediate)
+			{
+				while (pool.ObjectList.Count < size)
+					pool.AddObject();
+			}
+			return pool;
+		}
+
+		GameObject AddObject()
+		{
+			GameObject obj = (GameObject)Object.Instantiate(Template);
+			obj.SetActive(false);
+			ObjectList.Add(obj);
+			return obj;
+		}
+
+		public bool TryGetNextObject(Vector3 position, Quaternion rotation)
+		{
+			GameObject obj;
+			return TryGetNextObject(position, rotation, out obj);
+		}
+
+		public bool TryGetNextObject(Vector3 position, Quaternion rotation, out GameObject obj)
+		{
+			ObjectList.RemoveAll(o => o == null);
+			obj = ObjectList.Find(o => !o.activeSelf);
+			if (obj == null)
+			{
+				if (!AutoResize && ObjectList.Count >= PoolSize)
+					return false;
+				obj = AddObject();
+			}
+			obj.transform.position = position;
+			obj.transform.rotation = rotation;
+			obj.SetActive(true);
+			return true;
+		}
+	}
+}
