@@ -254,10 +254,12 @@ namespace UnityEngine
 			GameObject g = obj as GameObject;
 			if (g != null)
 			{
-				foreach (GameObject d in Subtree(g))
+				List<GameObject> all = new List<GameObject>(Subtree(g));
+				List<bool> live = all.ConvertAll(d => d.Live);
+				for (int i = 0; i < all.Count; i++)
 				{
-					foreach (Component c in d.components.ToArray()) DestroyComponent(c, d.Live);
-					d.destroyed = true;
+					foreach (Component c in all[i].components.ToArray()) DestroyComponent(c, live[i]);
+					all[i].destroyed = true;
 				}
 				if (g.transform.parentField != null) g.transform.parentField.children.Remove(g.transform);
 				roots.Remove(g);
@@ -333,7 +335,12 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> p in map)
 				if (p.Key is Component && !(p.Key is Transform)) FillNulls((Component)p.Value);
 			if (parent != null) copy.transform.SetParent(parent, false);
-			else roots.Add(copy);
+			else
+			{
+				roots.Add(copy);
+				copy.transform.localPosition = src.transform.position;
+				copy.transform.localRotation = src.transform.rotation;
+			}
 			if (copy.Live) ActivationChanged(copy, true);
 			return (Object)map[original];
 		}

@@ -41,7 +41,8 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
-			if (go != null) go.transform.root.gameObject.dontDestroy = true;
+			// As in the engine, only a root object is kept.
+			if (go != null && go.transform.parent == null) go.dontDestroy = true;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
