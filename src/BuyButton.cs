@@ -74,6 +74,9 @@ public class BuyButton : MonoBehaviour {
 			else{
 				// Equipment is owned once, so buying again spends gold but changes nothing;
 				// unknown names also only cost gold.
+				if (Name=="Axe1") {
+					DM.Axe1=true;
+				}
 				if (Name=="Axe2") {
 					DM.Axe2=true;
 				}
@@ -92,8 +95,14 @@ public class BuyButton : MonoBehaviour {
 				if (Name=="Dagger2") {
 					DM.Dagger2=true;
 				}
+				if (Name=="Dagger3") {
+					DM.Dagger3=true;
+				}
 				if (Name=="Dagger5") {
 					DM.Dagger5=true;
+				}
+				if (Name=="Mace2") {
+					DM.Mace2=true;
 				}
 				if (Name=="Mace3") {
 					DM.Mace3=true;
@@ -104,11 +113,17 @@ public class BuyButton : MonoBehaviour {
 				if (Name=="Spear1") {
 					DM.Spear1=true;
 				}
+				if (Name=="Spear2") {
+					DM.Spear2=true;
+				}
 				if (Name=="Spear3") {
 					DM.Spear3=true;
 				}
 				if (Name=="Sword2") {
 					DM.Sword2=true;
+				}
+				if (Name=="Sword3") {
+					DM.Sword3=true;
 				}
 				if (Name=="Sword5") {
 					DM.Sword5=true;

@@ -233,7 +233,7 @@ public class itemlock : MonoBehaviour {
 		if ((DM.Boot8) && (transform.parent.GetComponent<UISprite>().spriteName == "Boot8")) {
 			Destroy(gameObject);
 		}
-		// Helmets are numbered from 0, not 1, and run to 10, giving eleven entries.
+		// Helmets are numbered from 0, not 1, and run to 11, giving twelve entries.
 		if ((DM.Helmet0) && (transform.parent.GetComponent<UISprite>().spriteName == "Helmet0")) {
 			Destroy(gameObject);
 		}
@@ -267,6 +267,9 @@ public class itemlock : MonoBehaviour {
 		// Adding an item needs a DataManager flag, a sprite of exactly the same name and a
 		// matching check here.
 		if ((DM.Helmet10) && (transform.parent.GetComponent<UISprite>().spriteName == "Helmet10")) {
+			Destroy(gameObject);
+		}
+		if ((DM.Helmet11) && (transform.parent.GetComponent<UISprite>().spriteName == "Helmet11")) {
 			Destroy(gameObject);
 		}
 	}
