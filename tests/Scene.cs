@@ -34,4 +34,19 @@ public abstract class SceneTest
 		dm.EqStatus();
 		return dm;
 	}
+
+	// The hero as Ch_Joystick.Start looks it up: its sign, camera, HUD, start point and weapon.
+	protected static Ch_Joystick MakePlayer(GameObject root)
+	{
+		foreach (string n in new[] { "NoManaSign", "Main Camera", "HUD", "Pos0" }) Make(n, root);
+		GameObject p = Make("Player", root, typeof(Ch_Joystick), typeof(PlayMakerFSM), typeof(BoxCollider2D));
+		p.tag = "Player";
+		Ch_Joystick cj = p.GetComponent<Ch_Joystick>();
+		cj.Movementfsm = p.GetComponent<PlayMakerFSM>();
+		cj.Avatar = p.transform;
+		cj.Weapon = Make("Weapon", p, typeof(WeaponChange), typeof(Xft.XWeaponTrail));
+		cj.Weapon.GetComponent<WeaponChange>().Trail = cj.Weapon;
+		cj.Weapon.GetComponent<WeaponChange>().enabled = false;
+		return cj;
+	}
 }
