@@ -21,11 +21,10 @@ public class ViewinScrollview : MonoBehaviour {
 	void OnHover(){
 		if (UICamera.currentScheme != UICamera.ControlScheme.Mouse){
 			UPY = UP.GetViewSize().y;
-			// Integer division runs before the float assignment, so CeilToInt has no effect: 7
-			// children give 2 rows.
-			float YYY = UG.GetChildList().Count/3;
+			// Rows are rounded up: 7 children give 3 rows.
+			float YYY = UG.GetChildList().Count/3f;
 			// Content height is rows times cell height plus one cell. With 7 children and 100 px
-			// cells it is 300.
+			// cells it is 400.
 			YY = Mathf.CeilToInt(YYY) * Mathf.FloorToInt(UG.cellHeight) + Mathf.FloorToInt(UG.cellHeight);
 			if (US.verticalScrollBar != null){
 				if (YY != 0){
