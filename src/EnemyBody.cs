@@ -326,9 +326,7 @@ public class EnemyBody : MonoBehaviour {
 			}
 			else{
 				if(!hitbool && CurrentHP> 0){
-					// This source doubles the DEX term's weight compared with bombs and magic
-					// urns.
-					int Dam = Mathf.FloorToInt(( other.GetComponentInParent<PetFire>().Dam)*(1+ DM.rDEX*(1+ DM.rDEX*0.005f)*0.02f) *Random.Range(90,110)*0.01f);
+					int Dam = Mathf.FloorToInt(( other.GetComponentInParent<PetFire>().Dam)*(1+ DM.rDEX*(1+ DM.rDEX*0.005f)*0.01f) *Random.Range(90,110)*0.01f);
 					int Type0 = other.GetComponentInParent<PetFire>().Type;
 					if(Type0.Equals(4)){//광
 						Attacked (true,0.6f,Dam ,other.transform ,0,30 ,4);
