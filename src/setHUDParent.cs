@@ -4,8 +4,8 @@ public class setHUDParent : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	// Find searches only this object's direct children, by name.
-	transform.parent = transform.Find("UIRoot");
+	// The UI root is looked up in the scene by name.
+	transform.parent = GameObject.Find("UIRoot").transform;
 	}
 	
 	// Update is called once per frame

@@ -16,11 +16,11 @@ namespace UnityEngine
 
 		// One frame: pending Starts, FixedUpdate at the fixed step, Update, coroutines, LateUpdate,
 		// then deferred Destroys and level loads.
-		public static void Step()
+		public static void Step(float seconds = 0.02f)
 		{
 			Engine.frame++;
 			Input.NextFrame();
-			float dt = 0.02f * Time.timeScale;
+			float dt = seconds * Time.timeScale;
 			Engine.time += dt;
 			Engine.RunStarts();
 			Engine.fixedAccum += dt;

@@ -48,7 +48,10 @@ namespace UnityEngine
 			List<T> found = new List<T>();
 			foreach (GameObject go in Engine.SceneObjects())
 				if (go.activeInHierarchy)
+				{
+					if (go is T) found.Add((T)(object)go);
 					foreach (Component c in go.components) if (c is T) found.Add((T)(object)c);
+				}
 			return found.ToArray();
 		}
 		public static Object[] FindObjectsOfType(Type type)
