@@ -7,9 +7,9 @@ namespace EZObjectPools
 {
 	public class EZObjectPool : MonoBehaviour
 	{
-		public GameObject Template;
-		public int PoolSize;
-		public bool AutoResize;
+		GameObject template;
+		int poolSize;
+		bool autoResize;
 		/// <summary>Every clone this pool made, active or not.</summary>
 		public List<GameObject> ObjectList = new List<GameObject>();
 
@@ -18,9 +18,9 @@ namespace EZObjectPools
 		public static EZObjectPool CreateObjectPool(GameObject template, string poolName, int size, bool autoResize, bool instantiateImmediate, bool shared)
 		{
 			EZObjectPool pool = new GameObject(poolName).AddComponent<EZObjectPool>();
-			pool.Template = template;
-			pool.PoolSize = size;
-			pool.AutoResize = autoResize;
+			pool.template = template;
+			pool.poolSize = size;
+			pool.autoResize = autoResize;
 			if (instantiateImmediate)
 			{
 				while (pool.ObjectList.Count < size)
@@ -31,7 +31,7 @@ namespace EZObjectPools
 
 		GameObject AddObject()
 		{
-			GameObject obj = (GameObject)Object.Instantiate(Template);
+			GameObject obj = (GameObject)Object.Instantiate(template);
 			obj.SetActive(false);
 			ObjectList.Add(obj);
 			return obj;
@@ -49,7 +49,7 @@ namespace EZObjectPools
 			obj = ObjectList.Find(o => !o.activeSelf);
 			if (obj == null)
 			{
-				if (!AutoResize && ObjectList.Count >= PoolSize)
+				if (!autoResize && ObjectList.Count >= poolSize)
 					return false;
 				obj = AddObject();
 			}

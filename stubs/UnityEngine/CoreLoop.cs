@@ -326,13 +326,13 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CopyObjects(src, map);
 			copy.name = src.name + "(Clone)";
-			foreach (KeyValuePair<object, object> p in map)
+			foreach (KeyValuePair<object, object> p in new List<KeyValuePair<object, object>>(map))
 				if (p.Key is Component && !(p.Key is Transform))
 				{
 					foreach (FieldInfo f in Fields(p.Key.GetType())) f.SetValue(p.Value, CopyValue(f.GetValue(p.Key), map, 0));
 					if (p.Key is Behaviour) ((Behaviour)p.Value).enabledField = ((Behaviour)p.Key).enabledField;
 				}
-			foreach (KeyValuePair<object, object> p in map)
+			foreach (KeyValuePair<object, object> p in new List<KeyValuePair<object, object>>(map))
 				if (p.Key is Component && !(p.Key is Transform)) FillNulls((Component)p.Value);
 			if (parent != null) copy.transform.SetParent(parent, false);
 			else
