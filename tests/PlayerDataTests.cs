@@ -19,16 +19,6 @@ public class PlayerDataTests : SceneTest
 		return dm;
 	}
 
-	static GameObject UI<T>(string name, Action<T> set = null) where T : Component
-	{
-		GameObject go = Make(name);
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		if (set != null) set(c);
-		go.SetActive(true);
-		return go;
-	}
-
 	static void Click(GameObject go) { go.SendMessage("OnClick"); EngineLoop.Step(); }
 
 	static void Save(string file)

@@ -25,6 +25,17 @@ public abstract class SceneTest
 		return go;
 	}
 
+	// A root object with one component, its fields set before it is switched on.
+	protected static GameObject UI<T>(string name, Action<T> set = null) where T : Component
+	{
+		GameObject go = Make(name);
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		if (set != null) set(c);
+		go.SetActive(true);
+		return go;
+	}
+
 	// The IORoot with a DataManager wearing the starting gear, its stats computed.
 	protected static DataManager MakeIORoot(GameObject parent = null)
 	{

@@ -18,16 +18,6 @@ public class ServicesTests : SceneTest
 		return dm;
 	}
 
-	static GameObject UI<T>(string name, Action<T> set = null) where T : Component
-	{
-		GameObject go = Make(name);
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		if (set != null) set(c);
-		go.SetActive(true);
-		return go;
-	}
-
 	static void Steps(int n) { for (int i = 0; i < n; i++) EngineLoop.Step(); }
 
 	static List<string> Unlocked { get { return SA_Singleton<GooglePlayManager>.Instance.UnlockedAchievements; } }
