@@ -411,7 +411,6 @@ namespace UnityEngine
 		// Inside FixedUpdate this is the fixed step, as in the engine.
 		public static float deltaTime { get { return Engine.inFixed ? fixedDeltaTime : frameDelta; } }
 		public static float time { get { return (float)Engine.time; } }
-		public static int frameCount { get { return Engine.frame; } }
 	}
 
 	public static class Input

@@ -55,14 +55,6 @@ namespace UnityEngine
 				}
 			return found.ToArray();
 		}
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> found = new List<Object>();
-			foreach (GameObject go in Engine.SceneObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components) if (type.IsInstanceOfType(c)) found.Add(c);
-			return found.ToArray();
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -115,11 +107,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type) return c;
 			return null;
 		}
 		public T[] GetComponents<T>()
@@ -201,7 +188,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
@@ -229,7 +215,6 @@ namespace UnityEngine
 				else Engine.Call(mb, "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledField && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -248,23 +233,7 @@ namespace UnityEngine
 			co.Advance();
 			return co;
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in Engine.coroutines) if (co.owner == this && co.Root == routine) co.done = true;
-		}
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-		public void Invoke(string methodName, float time)
-		{
-			StartCoroutine(InvokeLater(methodName, time));
-		}
-		IEnumerator InvokeLater(string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Engine.Call(this, methodName, null);
-		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -289,7 +258,6 @@ namespace UnityEngine
 			this.owner = owner;
 			stack.Push(routine);
 		}
-		internal IEnumerator Root { get { return stack.Count > 0 ? stack.ToArray()[stack.Count - 1] : null; } }
 
 		internal bool Ready
 		{

@@ -33,7 +33,6 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return parentField == null ? localScl : Vector3.Scale(parentField.lossyScale, localScl); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -49,7 +48,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		public Transform parent { get { return parentField; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
@@ -75,11 +73,6 @@ namespace UnityEngine
 				localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			}
 			if (was != go.Live) Engine.ActivationChanged(go, go.Live);
-		}
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentField) if (t == parent) return true;
-			return false;
 		}
 
 		// Direct children by name (a path with '/' walks down), inactive ones too.
