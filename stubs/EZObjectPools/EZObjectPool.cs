@@ -39,14 +39,8 @@ namespace EZObjectPools
 
 		public bool TryGetNextObject(Vector3 position, Quaternion rotation)
 		{
-			GameObject obj;
-			return TryGetNextObject(position, rotation, out obj);
-		}
-
-		public bool TryGetNextObject(Vector3 position, Quaternion rotation, out GameObject obj)
-		{
 			ObjectList.RemoveAll(o => o == null);
-			obj = ObjectList.Find(o => !o.activeSelf);
+			GameObject obj = ObjectList.Find(o => !o.activeSelf);
 			if (obj == null)
 			{
 				if (!autoResize && ObjectList.Count >= poolSize)
