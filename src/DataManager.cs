@@ -157,6 +157,7 @@ public class DataManager : MonoBehaviour
 		}
 		
 		CurrentHP = rHP;
+		CurrentSP = rSP;
 
 		GG = new WaitForSeconds(1f);
 	

@@ -44,6 +44,8 @@ public class ShootObject : MonoBehaviour {
 			UpPow = 800-Ydis0 * Yv;
 
 		}
+		// Pooled objects keep velocity from before, so it is cleared before the pushes.
+		GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		if (!isLeft){
 			// Rotation's y quaternion part is 0 when unturned; isLeft reverses which facing shoots
 			// right.
@@ -63,7 +65,6 @@ public class ShootObject : MonoBehaviour {
 				transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, -1);
 			}
 	    }
-	    // Pooled objects keep velocity from before, so this force adds to any left over.
 	    GetComponent<Rigidbody2D>().AddForce(Vector3.up * UpPow);
 	    StartCoroutine(LifeTimer(LifeTme));
 	}

@@ -7,6 +7,8 @@ public class ThrowDagger : MonoBehaviour {
 	void OnEnable () {
 		transform.position = Throw.position;
 		lifeTime = 0.5f;
+		// A pooled dagger may keep velocity from its last throw, so it starts from rest.
+		gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		// Direction comes from the player's facing, as in ThrowBomb.
 		if (GameObject.Find("Player").transform.FindChild("Global_CTRL").localScale.z > 0){
 			gameObject.GetComponent<Rigidbody2D>().AddForce(Vector3.left*2000);

@@ -69,8 +69,8 @@ public class WeaponChange : MonoBehaviour {
 		gameObject.GetComponent<BoxCollider2D>().enabled = false;
 	}
 	public void Mace(){
-		// Cycles through 1 to 8, wrapping after 8 or from the 0 start. The other weapon methods
-		// work the same way.
+		// Cycles through 1 to 8, wrapping after 8 or from the 0 start, and saves the new weapon
+		// so WeaponCheck keeps it. The other weapon methods work the same way.
 		if (Ma == 0 || Ma >= 8){
 			Ma = 1;
 			sprite.SetSprite("Mace"+Ma);
@@ -79,6 +79,7 @@ public class WeaponChange : MonoBehaviour {
 			Ma++;
 			sprite.SetSprite("Mace"+Ma);
 		}
+		DM.Weapon = sprite.CurrentSprite.name;
 		WeaponCheck();
 	}
 	public void Axe(){
@@ -90,6 +91,7 @@ public class WeaponChange : MonoBehaviour {
 			Ax++;
 			sprite.SetSprite("Axe"+Ax);
 		}
+		DM.Weapon = sprite.CurrentSprite.name;
 		WeaponCheck();
 	}
 	public void Dagger(){
@@ -101,6 +103,7 @@ public class WeaponChange : MonoBehaviour {
 			Da++;
 			sprite.SetSprite("Dagger"+Da);
 		}
+		DM.Weapon = sprite.CurrentSprite.name;
 		WeaponCheck();
 	}
 	public void Sword(){
@@ -112,6 +115,7 @@ public class WeaponChange : MonoBehaviour {
 			Sw++;
 			sprite.SetSprite("Sword"+Sw);
 		}
+		DM.Weapon = sprite.CurrentSprite.name;
 		WeaponCheck();
 	}
 	public void Spear(){
@@ -123,6 +127,7 @@ public class WeaponChange : MonoBehaviour {
 			Sp++;
 			sprite.SetSprite("Spear"+Sp);
 		}
+		DM.Weapon = sprite.CurrentSprite.name;
 		WeaponCheck();
 	}
 }

@@ -166,6 +166,7 @@ public class CombatTests : SceneTest
 		EngineLoop.Run(0.06f); Assert.False(col.enabled);
 		EngineLoop.Run(0.22f); Assert.True(d.gameObject.activeSelf);
 		EngineLoop.Run(0.1f); Assert.False(d.gameObject.activeSelf);
+		Face(1); On(d); Assert.Equal(-40f, d.GetComponent<Rigidbody2D>().velocity.x);
 		u.gameObject.SetActive(false); On(u); Assert.True(col.enabled);
 		EngineLoop.Run(0.54f); Assert.True(u.gameObject.activeSelf);
 		EngineLoop.Run(0.1f); Assert.False(u.gameObject.activeSelf);

@@ -93,6 +93,9 @@ public class GearTests : SceneTest
 		Assert.Equal(7, dm.rCrit);
 		Assert.Equal("Dagger2", Sprite(current));
 		Assert.Equal("Dagger 2", Text(current, "itemName"));
+		GameObject.Find("Weapon").SendMessage("Mace");
+		Assert.Equal(new[] { "Mace1", "Mace1" }, new[] { dm.Weapon, Shown("Weapon") });
+		Assert.Equal(20, dm.Atksp);
 	}
 
 	[Theory]

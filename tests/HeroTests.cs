@@ -285,6 +285,7 @@ public class HeroTests : SceneTest
 	public void ArrowsFromPoolEndOnTimeGroundOrHero()
 	{
 		var arrow = Prefab("Arrow"); arrow.AddComponent<Rigidbody2D>(); arrow.AddComponent<ShootObject>().LifeTme = 0.5f;
+		arrow.GetComponent<ShootObject>().ShotPow = 500;
 		ShootSomething s = null;
 		Hero(() =>
 		{
@@ -299,6 +300,8 @@ public class HeroTests : SceneTest
 		Touch(Shoot().transform, Ground()); False(a.activeSelf);
 		int dmg = Roll(20); Touch(Shoot().transform, pcol);
 		False(a.activeSelf); Equal(320 - dmg, dm.CurrentHP);
+		// The third launch of the same arrow gets one push from rest, none left from its earlier flights.
+		Equal(new Vector2(10, 0), a.GetComponent<Rigidbody2D>().velocity);
 	}
 
 	[Fact]

@@ -40,6 +40,8 @@ public class PlayerDataTests : SceneTest
 		Assert.Equal(new[] { 88, 46, 430, 117, 8, 15, 1, 430 }, new[] { dm.rATK, dm.rDEF, dm.rHP, dm.rSP, dm.rCrit, dm.SDDef, dm.CurrentElement, HP });
 		Assert.Equal(6.0, dm.PEN, 4);
 		Assert.Equal(4046.0 / 4460, dm.DR, 5);
+		// A new game starts with full stamina, as with HP, though no ratio was saved yet.
+		Assert.Equal(117, dm.CurrentSP);
 
 		dm.CurrentHP = 215; dm.CurrentSP = 39;
 		EngineLoop.Step();
