@@ -64,8 +64,8 @@ public class GetItemSign : MonoBehaviour {
             else
                 pop = false;
         }else{
-            // The fade-out only begins once localtime drops below zero, one step past reaching 0.
-            if (localtime < 0){
+            // The fade-out begins once localtime reaches zero; 0 stays the idle state afterwards.
+            if (localtime <= 0){
                 if (i > 0){
                     i -= 0.05f;
                     Label0.alpha = i;

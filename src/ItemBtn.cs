@@ -168,6 +168,8 @@ public class ItemBtn : MonoBehaviour {
 	/// </summary>
 	public void Whenblank(){
 		if(int.Parse(itemN.text) < 1 ){
+			// Clears an earlier blank0 so the check below sees only this call's choice.
+			itemSprite.spriteName = string.Empty;
 			if(DM.P1N>0){
 				DM.CurrentItem = "potion1";
 			}else if(DM.P2N>0){

@@ -25,11 +25,11 @@ public class SelectEq : MonoBehaviour {
 
     }
 
-    void OnHover()
+    void OnHover(bool isOver)
     {
         // With mouse control, hover is ignored and selection happens on click; other schemes
-        // select on hover.
-        if (UICamera.currentScheme != UICamera.ControlScheme.Mouse)
+        // select on hover-in only.
+        if (isOver && UICamera.currentScheme != UICamera.ControlScheme.Mouse)
         {
             Refresh();  
         }

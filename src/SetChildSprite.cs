@@ -23,10 +23,10 @@ public class SetChildSprite : MonoBehaviour {
       
     }
 
-    void OnHover()
+    void OnHover(bool isOver)
     {
-        // Mouse users select by click only.
-        if (UICamera.currentScheme != UICamera.ControlScheme.Mouse)
+        // Mouse users select by click only; others on hover-in.
+        if (isOver && UICamera.currentScheme != UICamera.ControlScheme.Mouse)
         {
             Refresh();
         }

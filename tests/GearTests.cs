@@ -209,11 +209,11 @@ public class GearTests : SceneTest
 		Assert.Equal(100f, h11.localPosition.x);
 		Assert.Null(h2.Find("Sprite").Find("Lock"));
 		Assert.Null(h11.Find("Sprite").Find("Lock"));
-		h2.SendMessage("OnHover");
-		armor.SendMessage("OnHover");
+		h2.SendMessage("OnHover", true);
+		armor.SendMessage("OnHover", true);
 		Assert.Equal("", Sprite(item));
 		UICamera.currentScheme = UICamera.ControlScheme.Controller;
-		h2.SendMessage("OnHover");
+		h2.SendMessage("OnHover", true);
 		Assert.Equal("Helmet2", Sprite(item));
 		Assert.Same(click, h2.GetComponent<AudioSource>().lastClip);
 		Assert.Equal(0.3f, h2.GetComponent<AudioSource>().lastVolume);
