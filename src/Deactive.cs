@@ -3,15 +3,12 @@ using UnityEngine;
 public class Deactive : MonoBehaviour
 {
     private Pause Poo;
-    public Deactive()
-    {
-    }
     private void Awake()
     {
-        this.Poo = GameObject.Find("Pausebutton").GetComponent<Pause>();
+        Poo = GameObject.Find("Pausebutton").GetComponent<Pause>();
         // The object turns itself off during Awake, so OnEnable and FixedUpdate run only after
         // something else activates it.
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
     private void OnEnable()
     {
@@ -23,7 +20,7 @@ public class Deactive : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        if (this.Poo.PAUSE)
+        if (Poo.PAUSE)
         {
             Time.timeScale = 0f;
         }

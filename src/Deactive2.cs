@@ -2,12 +2,9 @@ using UnityEngine;
 
 public class Deactive2 : MonoBehaviour
 {
-    public Deactive2()
-    {
-    }
     private void Awake()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
     private void Update()
     {

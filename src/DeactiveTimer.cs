@@ -4,12 +4,9 @@ using UnityEngine;
 public class DeactiveTimer : MonoBehaviour
 {
     public float Timer;
-    public DeactiveTimer()
-    {
-    }
     private void OnEnable()
     {
-        base.StartCoroutine(DesTimer(this.Timer));
+        StartCoroutine(DesTimer(Timer));
     }
     /// <summary>
     /// The countdown uses scaled deltaTime, so it halts while timeScale is 0.
@@ -21,6 +18,6 @@ public class DeactiveTimer : MonoBehaviour
             Time0 -= Time.deltaTime;
             yield return null;
         }
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class DestoryChild : MonoBehaviour
 {
-    public DestoryChild()
-    {
-    }
     private void Start()
     {
     }
@@ -12,16 +9,16 @@ public class DestoryChild : MonoBehaviour
     {
         // Destroy is deferred to the end of the frame, so iterating the children while destroying
         // them does not break the loop.
-        foreach (Transform transform in base.transform)
+        foreach (Transform child in transform)
         {
-            UnityEngine.Object.Destroy(transform.gameObject);
+            Destroy(child.gameObject);
         }
         // This searches only active objects and matches the exact name of the trail mesh.
-        foreach (GameObject gameObject in UnityEngine.Object.FindObjectsOfType<GameObject>())
+        foreach (GameObject go in FindObjectsOfType<GameObject>())
         {
-            if (gameObject.name == "_XWeaponTrailMesh: X-WeaponTrail(Clone)")
+            if (go.name == "_XWeaponTrailMesh: X-WeaponTrail(Clone)")
             {
-                UnityEngine.Object.Destroy(gameObject);
+                Destroy(go);
             }
         }
     }

@@ -3,9 +3,6 @@ using UnityEngine;
 public class DestroyClone : MonoBehaviour
 {
     private int index;
-    public DestroyClone()
-    {
-    }
     private static int COUNT = 0;
     private void Start()
     {
@@ -16,11 +13,11 @@ public class DestroyClone : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        this.index = DestroyClone.COUNT;
-        DestroyClone.COUNT++;
-        if (this.index != 0)
+        index = COUNT;
+        COUNT++;
+        if (index != 0)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
     private void Update()

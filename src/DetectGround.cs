@@ -1,3 +1,4 @@
+using HutongGames.PlayMaker;
 using UnityEngine;
 
 public class DetectGround : MonoBehaviour
@@ -6,58 +7,50 @@ public class DetectGround : MonoBehaviour
     private PlayMakerFSM P0FSM;
     private Rigidbody2D Rd;
     private float localTime;
-    public DetectGround()
-    {
-    }
     private void Start()
     {
-        this.P0FSM = this.P0.GetComponent<Ch_Joystick>().Movementfsm;
-        this.Rd = this.P0.GetComponent<Rigidbody2D>();
+        P0FSM = P0.GetComponent<Ch_Joystick>().Movementfsm;
+        Rd = P0.GetComponent<Rigidbody2D>();
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
         if (other.gameObject.CompareTag("MovingGround"))
         {
-            this.P0FSM.FsmVariables.GetFsmGameObject("MovingPlat").Value = other.gameObject;
+            P0FSM.FsmVariables.GetFsmGameObject("MovingPlat").Value = other.gameObject;
             // The player is parented to the platform so it moves with it. OnTriggerExit2D clears
             // the parent again.
-            this.P0.transform.parent = other.transform;
-            HutongGames.PlayMaker.FsmBool fsmBool = HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("OnG");
-            fsmBool.Value = true;
+            P0.transform.parent = other.transform;
+            FsmVariables.GlobalVariables.GetFsmBool("OnG").Value = true;
         }
     }
     private void Update()
     {
-        HutongGames.PlayMaker.FsmFloat fsmFloat = HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmFloat("PlayerV");
-        fsmFloat.Value = this.Rd.velocity.y;
+        FsmVariables.GlobalVariables.GetFsmFloat("PlayerV").Value = Rd.velocity.y;
         // The player counts as grounded once vertical speed stays within ±0.1 for three frames,
         // with localTime going 0, 0.1, 0.2 and then true. The step is per frame, not per second.
-        if (this.Rd.velocity.y > -0.1f && this.Rd.velocity.y < 0.1f)
+        if (Rd.velocity.y > -0.1f && Rd.velocity.y < 0.1f)
         {
-            if (this.localTime >= 0.2f)
+            if (localTime >= 0.2f)
             {
-                HutongGames.PlayMaker.FsmBool fsmBool = HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("OnG");
-                fsmBool.Value = true;
+                FsmVariables.GlobalVariables.GetFsmBool("OnG").Value = true;
             }
             else
             {
-                this.localTime += 0.1f;
+                localTime += 0.1f;
             }
         }
         else
         {
-            this.localTime = 0f;
-            HutongGames.PlayMaker.FsmBool fsmBool = HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("OnG");
-            fsmBool.Value = false;
+            localTime = 0f;
+            FsmVariables.GlobalVariables.GetFsmBool("OnG").Value = false;
         }
     }
     private void OnTriggerExit2D(Collider2D other)
     {
         if (other.gameObject.CompareTag("MovingGround"))
         {
-            this.P0.transform.parent = null;
-            HutongGames.PlayMaker.FsmBool fsmBool = HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("OnG");
-            fsmBool.Value = false;
+            P0.transform.parent = null;
+            FsmVariables.GlobalVariables.GetFsmBool("OnG").Value = false;
         }
     }
 }

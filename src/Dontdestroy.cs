@@ -3,9 +3,6 @@ using UnityEngine;
 public class Dontdestroy : MonoBehaviour
 {
     private int index1;
-    public Dontdestroy()
-    {
-    }
     private static int COUNT1 = 0;
     /// <summary>
     /// The first instance persists across scenes and later copies destroy themselves.
@@ -14,12 +11,12 @@ public class Dontdestroy : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        this.index1 = Dontdestroy.COUNT1;
-        Dontdestroy.COUNT1++;
-        if (this.index1 != 0)
+        index1 = COUNT1;
+        COUNT1++;
+        if (index1 != 0)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
-        UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 }

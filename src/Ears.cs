@@ -4,9 +4,6 @@ public class Ears : MonoBehaviour
 {
     public GameObject OnPlay;
     public GameObject OffPlay;
-    public Ears()
-    {
-    }
     private void Start()
     {
     }
@@ -14,11 +11,11 @@ public class Ears : MonoBehaviour
     {
         if (GameObject.Find("Pausebutton").GetComponent<Pause>().PAUSE)
         {
-            base.transform.position = this.OffPlay.transform.position;
+            transform.position = OffPlay.transform.position;
         }
         else
         {
-            base.transform.position = this.OnPlay.transform.position;
+            transform.position = OnPlay.transform.position;
         }
     }
 }
