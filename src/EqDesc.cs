@@ -40,14 +40,14 @@ public class EqDesc : MonoBehaviour {
 
 		string ItemName = transform.parent.gameObject.GetComponent<UISprite>().spriteName;
 		if(ItemName != string.Empty){
-			string num0 = " "+Localization.Get("ATK");
-			string num1 = " "+Localization.Get("DEF");
-			string num2 = " "+Localization.Get("STR");
-			string num3 = " "+Localization.Get("VIT");
-			string num4 = " "+Localization.Get("DEX");
-			string num5 = " "+Localization.Get("HP");
-			string num6 = " "+Localization.Get("SP");
-			string num7 = " "+Localization.Get("CRIT");
+			string ATKL = " "+Localization.Get("ATK");
+			string DEFL = " "+Localization.Get("DEF");
+			string STRL = " "+Localization.Get("STR");
+			string VITL = " "+Localization.Get("VIT");
+			string DEXL = " "+Localization.Get("DEX");
+			string HPL = " "+Localization.Get("HP");
+			string SPL = " "+Localization.Get("SP");
+			string CRITL = " "+Localization.Get("CRIT");
 
 			
 			// int.Parse throws on a blank or non-numeric cell, so every listed column must hold an
@@ -65,36 +65,36 @@ public class EqDesc : MonoBehaviour {
 
 			// Zero stats are set to null, and null adds nothing when concatenated, so those lines
 			// are left out.
-			if(Atk != 0 ){Atk0 = num0+" + "+Atk+"\n".ToString();}
+			if(Atk != 0 ){Atk0 = ATKL+" + "+Atk+"\n";}
 			else{Atk0 = null;}
 
-			if(Def != 0){Def0 = num1+" + "+Def+"\n".ToString();}
+			if(Def != 0){Def0 = DEFL+" + "+Def+"\n";}
 			else{Def0 = null;}
 
-			if(Str != 0){Str0 = num2+" + "+Str+"\n".ToString();}
+			if(Str != 0){Str0 = STRL+" + "+Str+"\n";}
 			else{Str0 = null;}
 
-			if(Vit != 0){Vit0 = num3+" + "+Vit+"\n".ToString();}
+			if(Vit != 0){Vit0 = VITL+" + "+Vit+"\n";}
 			else{Vit0 = null;}
 
-			if(Dex != 0){Dex0 = num4+" + "+Dex+"\n".ToString();}
+			if(Dex != 0){Dex0 = DEXL+" + "+Dex+"\n";}
 			else{Dex0 = null;}
 
-			if(Hp != 0){Hp0 = num5+" + "+Hp+"\n".ToString();}
+			if(Hp != 0){Hp0 = HPL+" + "+Hp+"\n";}
 			else{Hp0 = null;}
 
-			if(Sp != 0){Sp0 = num6+" + "+Sp+"\n".ToString();}
+			if(Sp != 0){Sp0 = SPL+" + "+Sp+"\n";}
 			else{Sp0 = null;}
 
-			if(Crit != 0){Crit0 = num7+" + "+Crit+"%\n".ToString();}
+			if(Crit != 0){Crit0 = CRITL+" + "+Crit+"%\n";}
 			else{Crit0 = null;}
 
 			// Percentage bonuses reuse the ATK and DEF labels with a % suffix; the last line has
 			// no newline.
-			if(Atkp != 0){Atkp0 = num0+" + "+Atkp+"%\n".ToString();}
+			if(Atkp != 0){Atkp0 = ATKL+" + "+Atkp+"%\n";}
 			else{Atkp0 = null;}
 
-			if(Defp != 0){Defp0 = num1+" + "+Defp+"%".ToString();}
+			if(Defp != 0){Defp0 = DEFL+" + "+Defp+"%";}
 			else{Defp0 = null;}
 
 

@@ -17,10 +17,10 @@ public class SceneFadeInOut : MonoBehaviour
         UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
         // Scales to UIRoot virtual units: activeHeight 720 on a 1080-pixel screen gives 0.667, and
         // a 1920 width becomes 1408.
-        float log = (float)root.activeHeight / (float)Screen.height;
-        width0 = Mathf.FloorToInt((float)Screen.width * log * 1.1f);
+        float scale = (float)root.activeHeight / (float)Screen.height;
+        width0 = Mathf.FloorToInt(Screen.width * scale * 1.1f);
         // The extra 10% hides gaps at the edges.
-        height0 = Mathf.FloorToInt((float)Screen.height * log * 1.1f);
+        height0 = Mathf.FloorToInt(Screen.height * scale * 1.1f);
 
         gameObject.GetComponent<UISprite>().width = width0;
         gameObject.GetComponent<UISprite>().height = height0;

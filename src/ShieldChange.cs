@@ -40,20 +40,20 @@ public class ShieldChange : MonoBehaviour {
 		if (this.gameObject.name == "BootL" || this.gameObject.name == "BootR"){
 			// Keeps only digits of the current sprite name to seed "Boot" plus its number;
 			// int.Parse throws if the name holds no digit.
-			string temp=System.Text.RegularExpressions.Regex.Replace(sprite.CurrentSprite.name, @"\D", "");
-			int temp2=int.Parse(temp);
+			string digits=System.Text.RegularExpressions.Regex.Replace(sprite.CurrentSprite.name, @"\D", "");
+			int bootNumber=int.Parse(digits);
 			if (DM.Boots == string.Empty){
-				DM.Boots = "Boot"+temp2;
+				DM.Boots = "Boot"+bootNumber;
 			}else {
 				// Feet use "A" sprites and toes "B", both from the same saved base name.
 				sprite.SetSprite(DM.Boots+"A");	
 			}
 		}
 		if (this.gameObject.name == "BootLT" || this.gameObject.name == "BootRT"){
-			string temp=System.Text.RegularExpressions.Regex.Replace(sprite.CurrentSprite.name, @"\D", "");
-			int temp2=int.Parse(temp);
+			string digits=System.Text.RegularExpressions.Regex.Replace(sprite.CurrentSprite.name, @"\D", "");
+			int bootNumber=int.Parse(digits);
 			if (DM.Boots == string.Empty){
-				DM.Boots = "Boot"+temp2;
+				DM.Boots = "Boot"+bootNumber;
 			}else {
 				sprite.SetSprite(DM.Boots + "B");	
 			}
