@@ -77,7 +77,7 @@ public class BossBody : MonoBehaviour
 		HPUI = GameObject.Find("BossUI").transform.FindChild("BossHP").gameObject;
 		HPUI.SetActive(true);
 		HPUI.transform.FindChild("Sprite").FindChild("Label").GetComponent<UILabel>().text = Localization.Get(BossName);
-		HPbar = (UISlider)HPUI.GetComponent<UISlider>();
+		HPbar = HPUI.GetComponent<UISlider>();
 		// Stored so OnEnable can restore the hit tag that Dead sets to "Untagged".
 		OriginalTag = Col.tag;
 		Coin1 = EZObjectPools.EZObjectPool.CreateObjectPool (C1, "Coins", 10, true,true,true);

@@ -5,7 +5,7 @@ using UnityEngine;
 /// "OnClick" message, so a pad button acts like tapping the on-screen button.
 /// </summary>
 public class ControllerInput : MonoBehaviour {
-	Ch_Joystick DM;
+	Ch_Joystick CM;
 	public Component OnClickComponent;
 	public bool btnA;
 	public bool btnB;
@@ -23,7 +23,7 @@ public class ControllerInput : MonoBehaviour {
 	public bool Pressed;
 
 	void Start () {
-		DM = GameObject.Find ("Player").GetComponent<Ch_Joystick>();
+		CM = GameObject.Find ("Player").GetComponent<Ch_Joystick>();
 
 	}
 
@@ -33,68 +33,68 @@ public class ControllerInput : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		if(btnA==true){
-			if(DM.playerInput.Jump.WasPressed){
+			if(CM.playerInput.Jump.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 		}
 		if(btnX==true){
-			if(DM.playerInput.Attack.WasPressed){
+			if(CM.playerInput.Attack.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 		}
 		if(btnY==true){
-			if(DM.playerInput.Fire.WasPressed){
+			if(CM.playerInput.Fire.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 		}
 		if(btnB==true){
-			if(DM.playerInput.Defend.WasPressed){
+			if(CM.playerInput.Defend.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 		}
 		if(btnPause==true){
-			if(DM.playerInput.PAUSE.WasPressed){
+			if(CM.playerInput.PAUSE.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 		}
 		if(btnL==true){
-			if(DM.playerInput.Left.WasPressed){
+			if(CM.playerInput.Left.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 			// On the press frame both WasPressed and IsPressed can hold, so OnClick may be sent
 			// twice in that frame.
 			if(Pressed==true){
-				if(DM.playerInput.Left.IsPressed){
+				if(CM.playerInput.Left.IsPressed){
 					OnClickComponent.SendMessage("OnClick");
 				}
 			}
 		}
 		if(btnR==true){
-			if(DM.playerInput.Right.WasPressed){
+			if(CM.playerInput.Right.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 			if(Pressed==true){
-				if(DM.playerInput.Right.IsPressed){
+				if(CM.playerInput.Right.IsPressed){
 					OnClickComponent.SendMessage("OnClick");
 				}
 			}
 		}
 		if(btnU==true){
-			if(DM.playerInput.Up.WasPressed){
+			if(CM.playerInput.Up.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 			if(Pressed==true){
-				if(DM.playerInput.Up.IsPressed){
+				if(CM.playerInput.Up.IsPressed){
 					OnClickComponent.SendMessage("OnClick");
 				}
 			}
 		}
 		if(btnD==true){
-			if(DM.playerInput.Down.WasPressed){
+			if(CM.playerInput.Down.WasPressed){
 				OnClickComponent.SendMessage("OnClick");
 			}
 			if(Pressed==true){
-				if(DM.playerInput.Down.IsPressed){
+				if(CM.playerInput.Down.IsPressed){
 					OnClickComponent.SendMessage("OnClick");
 				}
 			}

@@ -37,14 +37,14 @@ public class potionNum : MonoBehaviour {
 				GetComponent<UILabel> ().text = "x " + DM.ThrowN.ToString ();
 			}
 
-			string s1 = GetComponent<UILabel>().text;
+			string labelText = GetComponent<UILabel>().text;
 			// Keeps only digits, so "x 12" gives 12; the label needs at least one digit or
 			// int.Parse throws.
-			string s2 = Regex.Replace(s1, @"\D", string.Empty);
-			int s3 = int.Parse(s2);
+			string digits = Regex.Replace(labelText, @"\D", string.Empty);
+			int count = int.Parse(digits);
 			// With S set, the slot three levels up is hidden when its count is zero or it holds no
 			// item.
-			if(s3 <= 0 && S){
+			if(count <= 0 && S){
 				transform.parent.parent.parent.gameObject.SetActive(false);
 			}
 		}else{
